@@ -155,7 +155,7 @@ namespace FtpSample
 						try
 						{
 							CreateRemoteDir( dirName );
-							DirectoryInfo di = new DirectoryInfo( localPath.Text + "\\" + dirName );
+							DirectoryInfo di = new DirectoryInfo( localPath.Text + Path.DirectorySeparatorChar + dirName );
 							foreach( FileInfo fi in di.GetFiles() )
 							{
 								SetFileType( fi.Extension );
@@ -173,7 +173,7 @@ namespace FtpSample
 					case ICON_FILE:
 						try
 						{
-							FileInfo fi = new FileInfo( localPath.Text + "\\" + item.SubItems[ 0 ].Text );
+							FileInfo fi = new FileInfo( localPath.Text + Path.DirectorySeparatorChar + item.SubItems[ 0 ].Text );
 							SetFileType( fi.Extension );
 							FtpFile ftpFile = ftp.Put( fi.FullName, item.SubItems[ 0 ].Text );
 							GetRemoteFileList();
@@ -369,8 +369,7 @@ namespace FtpSample
 		{
 			try
 			{
-				string path = localPath.Text.Substring( 0, localPath.Text.LastIndexOf( "\\" ) );
-				if( path.Length == 2 ) path += "\\";
+				string path = Path.GetDirectoryName( localPath.Text );
 				if( Directory.Exists( path ) ) GetLocalFileList( path );
 			}
 			catch( Exception ex )
@@ -424,10 +423,10 @@ namespace FtpSample
 
 		private string CreateLocalPath( string name )
 		{
-			if( localPath.Text.Substring( localPath.Text.Length - 1, 1 ) == "\\" )
+			if( localPath.Text.Substring( localPath.Text.Length - 1, 1 ) == Path.DirectorySeparatorChar.ToString() )
 				return localPath.Text + name;
 			else
-				return localPath.Text + "\\" + name;
+				return localPath.Text + Path.DirectorySeparatorChar + name;
 		}
 	}
 }
