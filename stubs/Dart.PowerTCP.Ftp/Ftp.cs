@@ -93,7 +93,7 @@ namespace Dart.PowerTCP.Ftp
 		// Asks the server: FluentFTP's cached directory is stale after a raw CDUP.
 		public string GetDirectory()
 		{
-			return Run( c => Send( c, "PWD" ).Message.Split( '"' )[ 1 ] );
+			return Run( c => Check( c.Execute( "PWD" ) ).Message.Split( '"' )[ 1 ] );
 		}
 
 		public Invoke Invoke( FtpCommand command )
@@ -106,7 +106,7 @@ namespace Dart.PowerTCP.Ftp
 			string line = ( command == FtpCommand.CD ? "CWD" : command.ToString() ) + ( argument == null ? "" : " " + argument );
 			return Run( c =>
 			{
-				Send( c, line );
+				Check( c.Execute( line ) );
 				return new Invoke();
 			} );
 		}
@@ -190,11 +190,6 @@ namespace Dart.PowerTCP.Ftp
 		{
 			busy = value;
 			BusyChanged?.Invoke( this, EventArgs.Empty );
-		}
-
-		private static FtpReply Send( FtpClient c, string line )
-		{
-			return Check( c.Execute( line ) );
 		}
 
 		private static FtpReply Check( FtpReply reply )
