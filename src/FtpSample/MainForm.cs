@@ -134,7 +134,8 @@ namespace FtpSample
 							break;
 					}
 
-					remoteView.Items.Add( item );
+					if( item != null )
+						remoteView.Items.Add( item );
 				}
 			}
 			catch( Exception e )
