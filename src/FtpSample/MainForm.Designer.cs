@@ -107,7 +107,7 @@ namespace FtpSample
 			this.connect.Size = new System.Drawing.Size(80, 23);
 			this.connect.TabIndex = 4;
 			this.connect.Text = "接続";
-			this.connect.Click += new System.EventHandler(this.button1_Click);
+			this.connect.Click += new System.EventHandler(this.connect_Click);
 			// 
 			// sendFiles
 			// 

@@ -95,7 +95,7 @@ namespace FtpSample
 			Application.Run(new MainForm());
 		}
 
-		private void button1_Click( object sender, System.EventArgs ex )
+		private void connect_Click( object sender, System.EventArgs e )
 		{
 			GetRemoteFileList();
 		}
