@@ -39,7 +39,7 @@ namespace FtpSample
 				dataType = ConfigurationSettings.GetConfig( DATATYPE_SETTING ) as NameValueCollection;
 
 				char [] delimiters = { ',' };
-				string[] forAsciiMode = dataType[ ASCII ].ToString().Split( delimiters );
+				string[] forAsciiMode = dataType[ ASCII ].Split( delimiters );
 				asciiMode = new StringCollection();
 
 				foreach( string extension in forAsciiMode )

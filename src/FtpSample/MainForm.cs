@@ -111,10 +111,9 @@ namespace FtpSample
 
 				ListViewItem item;
 				string[] subItems;
-				foreach( ListEntry entry in (ArrayList)response )
+				foreach( ListEntry entry in response )
 				{
 					item = null;
-					subItems = null;
 
 					switch( entry.Type )
 					{
@@ -341,8 +340,6 @@ namespace FtpSample
 			string[] dirSubItems;
 			foreach( DirectoryInfo dir in info.GetDirectories( "*" ) )
 			{
-				dirItem = null;
-				dirSubItems = null;
 				dirSubItems = new string[]
 					{
 						dir.Name, "", dir.LastWriteTime.ToString()
@@ -355,8 +352,6 @@ namespace FtpSample
 			string[] subItems;
 			foreach( FileInfo file in info.GetFiles() )
 			{
-				item = null;
-				subItems = null;
 				subItems = new string[]
 					{
 						file.Name, file.Length.ToString(), file.LastWriteTime.ToString()
