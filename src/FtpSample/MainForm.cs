@@ -175,7 +175,7 @@ namespace FtpSample
 						{
 							FileInfo fi = new FileInfo( localPath.Text + Path.DirectorySeparatorChar + item.SubItems[ 0 ].Text );
 							SetFileType( fi.Extension );
-							FtpFile ftpFile = ftp.Put( fi.FullName, item.SubItems[ 0 ].Text );
+							ftp.Put( fi.FullName, item.SubItems[ 0 ].Text );
 							GetRemoteFileList();
 						}
 						catch( Exception ex )
@@ -215,7 +215,7 @@ namespace FtpSample
 					case ICON_FILE:
 						try
 						{
-							FtpFile ftpFile = ftp.Get( ftp.GetDirectory() + "/" + item.SubItems[ 0 ].Text, CreateLocalPathWithin( item.SubItems[ 0 ].Text ) );
+							ftp.Get( ftp.GetDirectory() + "/" + item.SubItems[ 0 ].Text, CreateLocalPathWithin( item.SubItems[ 0 ].Text ) );
 							GetLocalFileList( localPath.Text );
 						}
 						catch( Exception ex )
@@ -270,14 +270,14 @@ namespace FtpSample
 				switch( item.ImageIndex )
 				{
 					case ICON_DIRECTORY:
-						Invoke response = ftp.Invoke( FtpCommand.CD, ftp.GetDirectory() + "/" + item.SubItems[ 0 ].Text );
+						ftp.Invoke( FtpCommand.CD, ftp.GetDirectory() + "/" + item.SubItems[ 0 ].Text );
 						GetRemoteFileList();
 						break;
 
 					case ICON_FILE:
 						try
 						{
-							FtpFile ftpFile = ftp.Get( ftp.GetDirectory() + "/" + item.SubItems[ 0 ].Text, CreateLocalPathWithin( item.SubItems[ 0 ].Text ) );
+							ftp.Get( ftp.GetDirectory() + "/" + item.SubItems[ 0 ].Text, CreateLocalPathWithin( item.SubItems[ 0 ].Text ) );
 							GetLocalFileList( localPath.Text );
 						}
 						catch( Exception ex )
@@ -298,7 +298,7 @@ namespace FtpSample
 		{
 			try
 			{
-				Invoke response = ftp.Invoke( FtpCommand.CDUP );
+				ftp.Invoke( FtpCommand.CDUP );
 				GetRemoteFileList();
 			}
 			catch( Exception ex )
@@ -324,7 +324,7 @@ namespace FtpSample
 
 		private void CreateRemoteDir( string name )
 		{
-			Invoke response = ftp.Invoke( FtpCommand.MKD, name );
+			ftp.Invoke( FtpCommand.MKD, name );
 			GetRemoteFileList();
 		}
 

@@ -31,14 +31,6 @@ namespace Dart.PowerTCP.Ftp
 		public string Owner { get; set; }
 	}
 
-	public class FtpFile
-	{
-	}
-
-	public class Invoke
-	{
-	}
-
 	public class Ftp : IDisposable
 	{
 		private const int CHUNK_SIZE = 8192;
@@ -96,42 +88,36 @@ namespace Dart.PowerTCP.Ftp
 			return Run( c => Check( c.Execute( "PWD" ) ).Message.Split( '"' )[ 1 ] );
 		}
 
-		public Invoke Invoke( FtpCommand command )
+		public void Invoke( FtpCommand command )
 		{
-			return Invoke( command, null );
+			Invoke( command, null );
 		}
 
-		public Invoke Invoke( FtpCommand command, string argument )
+		public void Invoke( FtpCommand command, string argument )
 		{
 			string line = ( command == FtpCommand.CD ? "CWD" : command.ToString() ) + ( argument == null ? "" : " " + argument );
-			return Run( c =>
-			{
-				Check( c.Execute( line ) );
-				return new Invoke();
-			} );
+			Run( c => Check( c.Execute( line ) ) );
 		}
 
-		public FtpFile Put( string localFile, string remoteFile )
+		public void Put( string localFile, string remoteFile )
 		{
-			return Run( c =>
+			Run( c =>
 			{
 				using( Stream local = File.OpenRead( localFile ) )
 				using( Stream remote = c.OpenWrite( remoteFile, DataType() ) )
 					Copy( local, remote );
-				Check( c.GetReply() );
-				return new FtpFile();
+				return Check( c.GetReply() );
 			} );
 		}
 
-		public FtpFile Get( string remoteFile, string localFile )
+		public void Get( string remoteFile, string localFile )
 		{
-			return Run( c =>
+			Run( c =>
 			{
 				using( Stream remote = c.OpenRead( remoteFile, DataType() ) )
 				using( Stream local = File.Create( localFile ) )
 					Copy( remote, local );
-				Check( c.GetReply() );
-				return new FtpFile();
+				return Check( c.GetReply() );
 			} );
 		}
 
